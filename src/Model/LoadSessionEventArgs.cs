@@ -1,0 +1,12 @@
+using System;
+
+namespace Model
+{
+    public class LoadSessionEventArgs : EventArgs
+    {
+        public LoadSessionEventArgs()
+        {
+            // Empty Constructor
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Model
+{
+	/// <summary>
+	/// Has no members and keeps no state.
+	/// </summary>
+	public class RateAppManager
+	{
+		public RateAppManager ()
+		{
+		}
+	}
+}

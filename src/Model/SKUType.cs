@@ -1,0 +1,7 @@
+namespace Model
+{
+    public static class SKUType
+    {
+	 	public const string RemoveAds = "remove_ads";        
+	}
+}
