@@ -119,7 +119,7 @@ public class SplitBrainPanels : MonoBehaviour, IGameView, IGameTime
 		Debug.Log (this.name + " -> InitGame()");
 		// The game clock is set to a full day (86400 s) so it effectively never ends; only the
 		// 10-second session limit matters per round.
-		Timer = new GameTimer (gameTimeInSeconds: 86400, sessionTimeInSeconds: 10);
+		Timer = new GameTimer (maximumGameTime: 86400, maximumSessionTime: 10);
 		Timer.Tick += OnTick;
 		Timer.SessionTimeRunOut += OnSessionTimeRunOut;
 

@@ -4,16 +4,9 @@ using System.Linq;
 using System.Text;
 using Model;
 
-using Assets;
-using Assets.Scripts;
-using Assets.Scripts.Evteno;
-using Assets.Scripts.Model;
-using Assets.Scripts.Puzzles;
-using Assets.Test;
 
 using UnityEngine;
 
-using P31RestKit;
 
 namespace Model
 {

@@ -1,0 +1,9 @@
+namespace Model
+{
+	public enum AdvertisingType
+	{
+		None,
+		GoogleAdMob,
+		Microsoft
+	}
+}

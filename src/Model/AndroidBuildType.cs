@@ -1,0 +1,9 @@
+namespace Model
+{
+	public enum AndroidBuildType
+	{
+		GooglePlay,
+		AmazonStore,
+		NookStore
+	}
+}

@@ -1,0 +1,12 @@
+namespace Model
+{
+	public enum ExternalLeaderboardType
+	{
+		None,
+		GooglePlayGameServices,
+		AmazonGameCircle,
+		iOSGameCenter,
+		MacGameCenter,
+		Fake
+	}
+}

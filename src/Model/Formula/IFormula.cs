@@ -1,0 +1,7 @@
+namespace Model.Formula
+{
+	public interface IFormula
+	{
+		float Result { get; }
+	}
+}

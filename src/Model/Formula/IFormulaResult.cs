@@ -1,0 +1,6 @@
+namespace Model.Formula
+{
+	public interface IFormulaResult
+	{
+	}
+}

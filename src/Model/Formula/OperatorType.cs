@@ -1,0 +1,10 @@
+namespace Model.Formula
+{
+	public enum OperatorType
+	{
+		Addition,
+		Subtraction,
+		Multiplication,
+		Division
+	}
+}

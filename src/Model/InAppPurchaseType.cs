@@ -1,0 +1,11 @@
+namespace Model
+{
+	public enum InAppPurchaseType
+	{
+		None,
+		GooglePlay,
+		AmazonStore,
+		iOSAppStore,
+		WindowsStore
+	}
+}

@@ -1,0 +1,10 @@
+namespace Model
+{
+	public enum InterstitialAdState
+	{
+		NotRequested,
+		Requested,
+		AdReady,
+		RequestFailed
+	}
+}

@@ -1,0 +1,8 @@
+namespace Model
+{
+	public enum LeaderboardType
+	{
+		BestOverall,
+		BestSplitBrain
+	}
+}

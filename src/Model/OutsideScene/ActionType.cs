@@ -1,0 +1,12 @@
+namespace Model.OutsideScene
+{
+	public enum ActionType
+	{
+		PlayStroopTest,
+		PlaySpellTest,
+		PlayOddOneOut,
+		PlayRightOrWrong,
+		PlayBiggerOrSmaller,
+		PlayLeftRight
+	}
+}

@@ -1,0 +1,8 @@
+namespace Model
+{
+	public enum RateAppType
+	{
+		None,
+		iOSAppStore
+	}
+}

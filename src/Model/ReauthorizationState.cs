@@ -1,0 +1,10 @@
+namespace Model
+{
+	public enum ReauthorizationState
+	{
+		None,
+		Attempting,
+		Success,
+		Fail
+	}
+}

@@ -1,0 +1,6 @@
+namespace Model.Scoring
+{
+	public enum ScoringActionType
+	{
+	}
+}

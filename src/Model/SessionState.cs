@@ -1,0 +1,10 @@
+namespace Model
+{
+	public enum SessionState
+	{
+		None,
+		Attempting,
+		Success,
+		Fail
+	}
+}

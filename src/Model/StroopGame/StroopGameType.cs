@@ -1,0 +1,9 @@
+namespace Model.StroopGame
+{
+	public enum StroopGameType
+	{
+		Color = 0,
+		Word = 1,
+		Mix = 2
+	}
+}
