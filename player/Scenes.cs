@@ -171,14 +171,11 @@ public static class Scenes
     /// <summary>
     /// The labels every timed game shows.
     /// </summary>
-    private static Text[] GameLabels(Component parent, string prefix = "")
+    private static void GameLabels(out Text score, out Text totalTime, out Text sessionTime)
     {
-        return new[]
-        {
-            Build.Label(prefix + "Score", parent, "0"),
-            Build.Label(prefix + "TotalTime", parent),
-            Build.Label(prefix + "SessionTime", parent)
-        };
+        score = Build.Label("Score", null, "0");
+        totalTime = Build.Label("TotalTime");
+        sessionTime = Build.Label("SessionTime");
     }
 
     private static Sprite[] StroopDots()
@@ -198,10 +195,7 @@ public static class Scenes
         game.ButtonAnswerChoice1 = Build.Button("Choice1", null, () => game.AnswerChoiceSelected(1));
         game.ButtonAnswerChoice2 = Build.Button("Choice2", null, () => game.AnswerChoiceSelected(2));
         game.ButtonAnswerChoice3 = Build.Button("Choice3", null, () => game.AnswerChoiceSelected(3));
-        Text[] labels = GameLabels(game);
-        game.LabelScore = labels[0];
-        game.LabelTotalTime = labels[1];
-        game.LabelSessionTime = labels[2];
+        GameLabels(out game.LabelScore, out game.LabelTotalTime, out game.LabelSessionTime);
         Build.Button("BackButton", null, game.BackButtonPressed);
     }
 
@@ -219,10 +213,7 @@ public static class Scenes
             Button letter = Build.Button("Letter" + i, null, () => game.AnswerChoicePressed(position), "letter");
             game.JumbledLetters[i - 1] = Build.Label("Jumbled" + i, letter);
         }
-        Text[] labels = GameLabels(game);
-        game.LabelScore = labels[0];
-        game.LabelTotalTime = labels[1];
-        game.LabelSessionTime = labels[2];
+        GameLabels(out game.LabelScore, out game.LabelTotalTime, out game.LabelSessionTime);
         Build.Button("BackButton", null, game.BackButtonPressed);
     }
 
@@ -243,10 +234,7 @@ public static class Scenes
         OddOneOut game = Build.Add<OddOneOut>("OddOneOut");
         game.audio = Build.Music("OddOneOutMusic", game);
         game.PictureButtons = PictureButtons("", null, game.AnswerChoiceSelected);
-        Text[] labels = GameLabels(game);
-        game.LabelScore = labels[0];
-        game.LabelTotalTime = labels[1];
-        game.LabelSessionTime = labels[2];
+        GameLabels(out game.LabelScore, out game.LabelTotalTime, out game.LabelSessionTime);
         game.ButtonBack = Build.Button("BackButton", null, game.BackButtonPressed);
     }
 
@@ -257,10 +245,7 @@ public static class Scenes
         game.LabelFormula = Build.Label("Formula");
         game.ButtonCorrect = Build.Button("RightButton", null, game.RightButtonPressed);
         game.ButtonWrong = Build.Button("WrongButton", null, game.WrongButtonPressed);
-        Text[] labels = GameLabels(game);
-        game.LabelScore = labels[0];
-        game.LabelTotalTime = labels[1];
-        game.LabelSessionTime = labels[2];
+        GameLabels(out game.LabelScore, out game.LabelTotalTime, out game.LabelSessionTime);
         game.ButtonBack = Build.Button("BackButton", null, game.BackButtonPressed);
     }
 
@@ -271,10 +256,7 @@ public static class Scenes
         game.LabelProblem = Build.Label("Problem");
         game.ButtonFormulaTop = Build.Label("TopFormula", Build.Button("TopFormulaButton", null, game.TopFormulaClicked, "formula"));
         game.ButtonFormulaBottom = Build.Label("BottomFormula", Build.Button("BottomFormulaButton", null, game.BottomFormulaClicked, "formula"));
-        Text[] labels = GameLabels(game);
-        game.LabelScore = labels[0];
-        game.LabelTotalTime = labels[1];
-        game.LabelSessionTime = labels[2];
+        GameLabels(out game.LabelScore, out game.LabelTotalTime, out game.LabelSessionTime);
         game.BackButton = Build.Button("BackButton", null, game.BackButtonPressed);
     }
 
