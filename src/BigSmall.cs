@@ -204,7 +204,8 @@ public class BigSmall : MonoBehaviour, IGameView, IGameTime
 
 	public void OnGameTimeRunOut(object sender, TimeElapsedEventArgs e)
 	{
-		EndGame(true);
+		// The standalone view model has already added the score to the level.
+		EndGame(false);
 	}
 
 	public void OnSessionTimeRunOut(object sender, TimeElapsedEventArgs e)

@@ -77,10 +77,11 @@ public class IAPView : MonoBehaviour
     {	
         IsAttemptingToPurchase = false;
         PurchaseManager.IsPurchased = true;
+        GameState.IsPurchased = true;
         PopupView.Message.text = "Purchase Successful! Thank you!";
         PopupView.MessageIcon.sprite = PopupView.ImageCheck;
         PopupView.Show();
-        GameState.AdManager.IsActive = false;        
+        if (GameState.AdManager != null) GameState.AdManager.IsActive = false;
     }
 
     private string GetFriendlyErrorResponse(int responseCode)
@@ -154,10 +155,11 @@ public class IAPView : MonoBehaviour
         {
             IsAttemptingToRestorePurchase = false;
             PurchaseManager.IsPurchased = true;
+            GameState.IsPurchased = true;
             PopupView.Message.text = "Previous purchase restored.";
             PopupView.MessageIcon.sprite = PopupView.ImageCheck;
             PopupView.Show();
-            GameState.AdManager.IsActive = false;
+            if (GameState.AdManager != null) GameState.AdManager.IsActive = false;
         }
         else
         {

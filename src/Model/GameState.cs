@@ -1248,11 +1248,11 @@ namespace Model
                 // below.
                 LogGameLevelCanceled();
 
+                // Show interstitial ad if capable; it logs the level, so the level is cleared after
+                ShowInterstitialAd();
+
                 // Clear Level and Game
                 ClearCurrentLevel();
-
-                // Show interstitial ad if capable
-                ShowInterstitialAd();
 
                 // Process Back Exit
                 if (CurrentGame.Type == GameType.LeftRight)

@@ -7,7 +7,9 @@ namespace Model
 
         public GooglePlayInAppPurchaseManager(string key)
         {
-           // Empty Constructor
+            // Handlers are attached before init so the billing-supported answer is heard.
+            IsActive = true;
+            GoogleIAB.init(key);
         }
 
 		public bool IsRestoreSuccessful { get; set; }
