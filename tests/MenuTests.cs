@@ -60,6 +60,15 @@ public class MenuTests : PlayerTest
         Assert.Equal(game, State.CurrentGame.Type);
     }
 
+    private static void ClickOpensAndBackReturns(string button, string scene)
+    {
+        string from = Scene;
+        Player.Click(button);
+        Assert.Equal(scene, Scene);
+        Player.Click("BackButton");
+        Assert.Equal(from, Scene);
+    }
+
     private static void PlayLevels(GameType game, params LevelType[] levels)
     {
         foreach (LevelType level in levels)
@@ -161,16 +170,9 @@ public class MenuTests : PlayerTest
     [Fact]
     public void SettingsNoAdsAndLeaderboardButtonsOpenTheirScreens()
     {
-        Player.Click("SettingsButton");
-        Assert.Equal("Settings", Scene);
-        Player.Click("BackButton");
-        Assert.Equal("OutsideScene", Scene);
-
+        ClickOpensAndBackReturns("SettingsButton", "Settings");
         Assert.True(IsActive("UnlockButton"));
-        Player.Click("UnlockButton");
-        Assert.Equal("IAP", Scene);
-        Player.Click("BackButton");
-        Assert.Equal("OutsideScene", Scene);
+        ClickOpensAndBackReturns("UnlockButton", "IAP");
 
         Player.Click("LeaderboardButton");
         Assert.Contains(Engine.Shown, line => line.StartsWith("Leaderboards"));
@@ -275,16 +277,9 @@ public class MenuTests : PlayerTest
         Player.Back();
         Assert.Equal("MainMenus", Scene);
 
-        Player.Click("ScoresButton");
-        Assert.Equal("ScoreKeep", Scene);
-        Player.Click("BackButton");
-        Assert.Equal("MainMenus", Scene);
-
+        ClickOpensAndBackReturns("ScoresButton", "ScoreKeep");
         Assert.True(IsActive("NoAdsButton"));
-        Player.Click("NoAdsButton");
-        Assert.Equal("IAP", Scene);
-        Player.Click("BackButton");
-        Assert.Equal("MainMenus", Scene);
+        ClickOpensAndBackReturns("NoAdsButton", "IAP");
     }
 
     // Job 3: the back button and the back key return to the main menu with no game chosen.
