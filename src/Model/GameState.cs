@@ -4,9 +4,7 @@ using System.Linq;
 using System.Text;
 using Model;
 
-
 using UnityEngine;
-
 
 namespace Model
 {
