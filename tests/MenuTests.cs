@@ -33,11 +33,6 @@ public class MenuTests : PlayerTest
         return Engine.Find(objectName).activeInHierarchy;
     }
 
-    private static Level LevelOf(GameType game, LevelType level)
-    {
-        return State.Games.Find(game).FindLevel(level);
-    }
-
     private static void AddScore(GameType game, LevelType level, int value)
     {
         LevelOf(game, level).Scores.Add(new Score { Achieved = DateTime.Now, Value = value });

@@ -67,11 +67,6 @@ public class MiniGameTests : PlayerTest
         Assert.Equal("SplitScreen", Scene);
     }
 
-    private static Level LevelOf(GameType game, LevelType level)
-    {
-        return State.Games.Find(game).FindLevel(level);
-    }
-
     private static string ScoreShown()
     {
         return Find<Text>("Score").text;

@@ -42,6 +42,16 @@ public abstract class PlayerTest : IDisposable
         return Engine.Find<T>(name);
     }
 
+    protected static Level LevelOf(GameType game, LevelType level)
+    {
+        return State.Games.Find(game).FindLevel(level);
+    }
+
+    protected static int AdsShown()
+    {
+        return Engine.Shown.Count(line => line.StartsWith("interstitial ad"));
+    }
+
     /// <summary>
     /// A new start of the app on the same saved data, after the last one quit.
     /// </summary>

@@ -463,11 +463,6 @@ public class RuleTests : PlayerTest
         return ads;
     }
 
-    private static int AdsShown()
-    {
-        return Engine.Shown.Count(line => line.StartsWith("interstitial ad"));
-    }
-
     /// <summary>
     /// AdMob tells its listeners that no ad came, as the plug-in does when a load fails.
     /// </summary>

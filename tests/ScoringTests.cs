@@ -51,11 +51,6 @@ public class ScoringTests : PlayerTest
         PlayStroopTo(target);
     }
 
-    private static Level StroopLevel(LevelType type)
-    {
-        return State.Games.Find(GameType.StroopTest).FindLevel(type);
-    }
-
     private static string Label(string name)
     {
         return Find<Text>(name).text;
@@ -77,11 +72,6 @@ public class ScoringTests : PlayerTest
         int[] shown = Enumerable.Range(1, 3).Where(i => Find<Image>("ProdigyPoints" + i).gameObject.activeSelf).ToArray();
         Assert.True(shown.Length <= 1, "More than one prodigy image shows.");
         return shown.Length == 0 ? 0 : shown[0];
-    }
-
-    private static int AdsShown()
-    {
-        return Engine.Shown.Count(line => line.StartsWith("interstitial ad"));
     }
 
     private static void EnterAndLeaveStroopLevel1()
@@ -120,7 +110,7 @@ public class ScoringTests : PlayerTest
         OpenStroopLevels();
         PlayStroopLevel(1, AlwaysRight);
 
-        Level level = StroopLevel(LevelType.Level1);
+        Level level = LevelOf(GameType.StroopTest, LevelType.Level1);
         int score = level.HighScore.Value;
         Assert.True(score >= 60, "Answering every question right should reach three stars, scored " + score);
         Assert.Equal(score.ToString(), Label("TotalScore"));
@@ -174,15 +164,15 @@ public class ScoringTests : PlayerTest
     {
         OpenStroopLevels();
         PlayStroopLevel(1, 40);
-        Assert.Equal(2, StroopLevel(LevelType.Level1).Stars);
+        Assert.Equal(2, LevelOf(GameType.StroopTest, LevelType.Level1).Stars);
         Assert.Equal(2, ProdigyImageShown());
 
         Player.Click("RetryButton");
         Assert.Equal("Stroop", Scene);
         Assert.Equal(LevelType.Level1, State.CurrentLevel.Type);
         PlayStroopTo(AlwaysRight);
-        int best = StroopLevel(LevelType.Level1).HighScore.Value;
-        Assert.Equal(3, StroopLevel(LevelType.Level1).Stars);
+        int best = LevelOf(GameType.StroopTest, LevelType.Level1).HighScore.Value;
+        Assert.Equal(3, LevelOf(GameType.StroopTest, LevelType.Level1).Stars);
         Assert.Equal(3, ProdigyImageShown());
 
         Player.Click("RetryButton");
@@ -190,13 +180,13 @@ public class ScoringTests : PlayerTest
         Assert.True(State.CurrentScore.Value < 0);
         Assert.Equal(State.CurrentScore.Value.ToString(), Label("TotalScore"));
         Assert.Equal("BEST SCORE: " + best, Label("BestScore"));
-        Assert.Equal(3, StroopLevel(LevelType.Level1).Stars);
+        Assert.Equal(3, LevelOf(GameType.StroopTest, LevelType.Level1).Stars);
         Assert.Equal(0, ProdigyImageShown());
         Assert.Equal(0, Find<Animator>("ProdigyAchievement").GetInteger("MenuStates"));
 
         Player.Click("BackButton");
         PlayStroopLevel(2, 20);
-        Assert.Equal(1, StroopLevel(LevelType.Level2).Stars);
+        Assert.Equal(1, LevelOf(GameType.StroopTest, LevelType.Level2).Stars);
         Assert.Equal(1, ProdigyImageShown());
         Assert.Equal(4, State.Games.Find(GameType.StroopTest).Stars);
         Assert.Equal(4, State.StarsTotal);
@@ -299,7 +289,7 @@ public class ScoringTests : PlayerTest
         Restart();
         OpenStroopLevels();
         PlayStroopLevel(2, AlwaysRight);
-        Assert.Equal(3, StroopLevel(LevelType.Level2).Stars);
+        Assert.Equal(3, LevelOf(GameType.StroopTest, LevelType.Level2).Stars);
         Assert.Empty(PlayGameServices.UnlockedAchievements);
         Assert.DoesNotContain(Engine.Shown, line => line.StartsWith("Achievements unlocked: "));
     }

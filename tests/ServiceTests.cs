@@ -35,11 +35,6 @@ public class ServiceTests : PlayerTest
         return Find<Image>("PopupIcon").sprite.name;
     }
 
-    private static int AdsShown()
-    {
-        return Engine.Shown.Count(line => line.StartsWith("interstitial ad"));
-    }
-
     private static void OpenDeveloperOptions()
     {
         Player.Click("SettingsButton");
