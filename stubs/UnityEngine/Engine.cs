@@ -38,8 +38,6 @@ namespace UnityEngine
 
         public static string LoadedScene { get; private set; }
 
-        public static int FrameCount { get; private set; }
-
         public static bool IsQuit { get; internal set; }
 
         /// <summary>
@@ -74,7 +72,6 @@ namespace UnityEngine
             pendingScene = null;
             pendingInput = null;
             LoadedScene = null;
-            FrameCount = 0;
             IsQuit = false;
             Time.time = 0;
             Input.Clear();
@@ -156,7 +153,6 @@ namespace UnityEngine
             {
                 return;
             }
-            FrameCount++;
             Time.time += FrameTime;
 
             foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.started).ToList())
@@ -332,11 +328,6 @@ namespace UnityEngine
             routines.Add(routine);
             Advance(routine);
             return new Coroutine();
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            routines.RemoveAll(r => r.Owner == owner);
         }
 
         private static void Advance(Routine routine)

@@ -65,21 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Destroy(Object target)
-        {
-            GameObject go = target as GameObject;
-            if (go != null)
-            {
-                Engine.DestroyObject(go);
-            }
-            else if (target is Component)
-            {
-                Component component = (Component)target;
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-            }
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             return Engine.Objects
@@ -272,11 +257,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void SetParent(Transform newParent)
-        {
-            parent = newParent;
-        }
     }
 
     public class RectTransform : Transform
@@ -296,11 +276,6 @@ namespace UnityEngine
         {
             return Engine.StartCoroutine(this, routine);
         }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -308,9 +283,6 @@ namespace UnityEngine
     {
         public RequireComponent(Type requiredComponent)
         {
-            RequiredComponent = requiredComponent;
         }
-
-        public Type RequiredComponent { get; private set; }
     }
 }
