@@ -74,9 +74,9 @@ public class Scoring : MonoBehaviour {
         RateButton.gameObject.SetActive(caps.IsRateAppCapable);
         ShareButton.gameObject.SetActive(isSharingCapable);
 
+		DisplayScore();
         UpdateLeaderboard();
         this.GameState.AchievementManager.Update();
-		DisplayScore();
         GameState.LogCurrentScreen(GameState.CurrentGame.Type.ToString() + " - " + GameState.CurrentLevel.Type.ToString() + " - Score", false);
         GameState.LogGameLevelCompleted(CurrentScore);
         DisplayInterstitialAd();

@@ -176,7 +176,7 @@ public class MiniGameTests : PlayerTest
     /// <summary>
     /// Answers a split-brain panel's puzzle rightly, whichever of the five games it dealt.
     /// </summary>
-    private static void AnswerSplitPanelRightly(string side)
+    internal static void AnswerSplitPanelRightly(string side)
     {
         SplitBrainPanels panel = Find<SplitBrainPanels>(side + "Panel");
         switch (panel.CurrentGameType)

@@ -88,6 +88,7 @@ public class ScoringTests : PlayerTest
         Restart();
         Player.Tap("SplitButton");
         Assert.Equal("SplitScreen", Scene);
+        MiniGameTests.AnswerSplitPanelRightly("Left");
         WaitForLivesToRunOut();
     }
 
@@ -258,7 +259,7 @@ public class ScoringTests : PlayerTest
         PlaySplitBrainUntilLivesRunOut();
         int score = State.CurrentScore.Value;
         Assert.Equal("SPLIT BRAIN CHALLENGE", Label("GameTitle"));
-        Assert.Contains((long)score, PlayGameServices.Scores[BestSplitBrainId]);
+        Assert.Equal(new long[] { score, score }, PlayGameServices.Scores[BestSplitBrainId]);
         Assert.Contains((long)State.OverallScore, PlayGameServices.Scores[BestOverallId]);
 
         Player.Click("LeaderboardButton");
