@@ -154,15 +154,7 @@ namespace UnityEngine
                 return;
             }
             Time.time += FrameTime;
-
-            foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.started).ToList())
-            {
-                if (IsRunning(behaviour) && !behaviour.started)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
-            }
+            StartNewBehaviours();
 
             Action input = pendingInput;
             pendingInput = null;
@@ -195,6 +187,18 @@ namespace UnityEngine
 
             Input.Clear();
             LoadPendingScene();
+        }
+
+        private static void StartNewBehaviours()
+        {
+            foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.started).ToList())
+            {
+                if (IsRunning(behaviour) && !behaviour.started)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
+            }
         }
 
         /// <summary>
@@ -368,6 +372,8 @@ namespace UnityEngine
         /// </summary>
         public static string Screen()
         {
+            // As in Unity, a newly loaded scene's Start runs before its first frame is drawn.
+            StartNewBehaviours();
             StringBuilder text = new StringBuilder();
             text.AppendLine("== " + LoadedScene + " ==");
             foreach (GameObject go in Objects.Where(o => o.activeInHierarchy))
