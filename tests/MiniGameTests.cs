@@ -89,7 +89,7 @@ public class MiniGameTests : PlayerTest
 
     // ---- Reading the puzzles -------------------------------------------------------------
 
-    private static string StroopChoice(StroopGame question, bool right)
+    internal static string StroopChoice(StroopGame question, bool right)
     {
         int index = Enumerable.Range(0, 3).First(i => (question.AnswerChoices[i] == question.CorrectAnswer) == right);
         return "Choice" + (index + 1);

@@ -37,10 +37,7 @@ public class ScoringTests : PlayerTest
         Assert.Equal("Stroop", Scene);
         while (Scene == "Stroop")
         {
-            Model.StroopGame.StroopGame context = Find<Stroop>("Stroop").Context;
-            bool right = State.CurrentScore.Value < target;
-            int choice = Enumerable.Range(0, 3).First(i => (context.AnswerChoices[i] == context.CorrectAnswer) == right);
-            Player.Click("Choice" + (choice + 1));
+            Player.Click(MiniGameTests.StroopChoice(Find<Stroop>("Stroop").Context, State.CurrentScore.Value < target));
         }
         Assert.Equal("Scoring", Scene);
     }
