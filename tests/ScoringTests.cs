@@ -147,6 +147,12 @@ public class ScoringTests : PlayerTest
         Assert.Contains("Alert: Shared! - Score tweeted to your followers. [Okay]", Engine.Shown);
         Assert.False(Find<Image>("ShareBar").gameObject.activeSelf);
 
+        // Declining the publish permission posts nothing; the next share asks for it again.
+        FacebookAndroid.DeclinesPublishPermissions = true;
+        Player.Click("ShareButton");
+        Player.Click("FacebookButton");
+        Assert.DoesNotContain(Engine.Shown, line => line.StartsWith("Facebook post:"));
+        FacebookAndroid.DeclinesPublishPermissions = false;
         Player.Click("ShareButton");
         Player.Click("FacebookButton");
         Assert.Contains(Engine.Shown, line => line.StartsWith("Facebook post:") && line.Contains("Achieve - Brain Training"));

@@ -38,6 +38,7 @@ public class AndroidFacebookManager : AbstractFacebookManager {
                 DoActualShare();
             } else {
                 Debug.Log("Facebook -> Not enough permission, user may have cancelled allowing");
+                ReauthorizationState = Model.ReauthorizationState.Fail;
             }
         };
 

@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Facebook Android plug-in (FacebookAndroid, FacebookManager and their
-// enums): login and reauthorization grant the permissions asked for, and the share dialog puts
-// the post on the device's screen.
+// enums): login and reauthorization grant the permissions asked for (unless a test has the user
+// decline the publish permission), and the share dialog puts the post on the device's screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,12 @@ public static class FacebookAndroid
     private static bool sessionOpen;
     private static FacebookSessionLoginBehavior loginBehavior = FacebookSessionLoginBehavior.SSO_WITH_FALLBACK;
     private static readonly List<string> grantedPermissions = new List<string>();
+
+    /// <summary>
+    /// The user's answer to the publish-permission dialog, set by a test: true declines it, and
+    /// reauthorization still reports success, as the device does.
+    /// </summary>
+    public static bool DeclinesPublishPermissions;
 
     public static void init(bool printDebug)
     {
@@ -50,7 +56,10 @@ public static class FacebookAndroid
             return;
         }
 
-        Grant(permissions);
+        if (!DeclinesPublishPermissions)
+        {
+            Grant(permissions);
+        }
         Engine.Show("Facebook: allowed " + string.Join(", ", grantedPermissions) + " (audience " + defaultAudience + ")");
         FacebookManager.RaiseReauthorizationSucceeded();
     }
@@ -76,6 +85,7 @@ public static class FacebookAndroid
     internal static void Reset()
     {
         sessionOpen = false;
+        DeclinesPublishPermissions = false;
         loginBehavior = FacebookSessionLoginBehavior.SSO_WITH_FALLBACK;
         grantedPermissions.Clear();
     }
