@@ -244,6 +244,13 @@ public class MenuTests : PlayerTest
         Player.Click("NextGameButton");
         Assert.Equal("MainMenus", Scene);
         Assert.Equal(GameType.SpellTest, State.CurrentGame.Type);
+
+        // Once a level of the next game is played, the button stands still.
+        PlayLevels(GameType.SpellTest, LevelType.Level1);
+        Player.Click("BackButton");
+        Player.Tap("StroopButton");
+        Assert.True(Find<Animator>("NextGameAnimator").GetBool("Idle"));
+        Assert.False(Find<Animator>("NextGameAnimator").GetBool("Pulse"));
     }
 
     // Job 3: after bigger or smaller, the next game is split brain, which has no level menu.

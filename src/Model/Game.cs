@@ -83,7 +83,7 @@ namespace Model
         {
             get
             {
-                return LevelsPlayed.Count > 1;
+                return LevelsPlayed.Count > 0;
             }
         }
 
