@@ -337,6 +337,12 @@ public class RuleTests : PlayerTest
             Assert.Equal(dealt.Count, dealt.Distinct().Count());
             Assert.Equal(kind.Value, dealt.Select(word => word.Length).Distinct().OrderBy(length => length));
         }
+
+        // Once every word of its length has been dealt, it deals them again instead of hanging.
+        SpellingGame five = new SpellingGame(SpellingGameType.FiveLetters);
+        int words = five.WordsList.Find(5).Count;
+        Assert.True(Task.Run(() => { for (int i = 0; i <= words; i++) five.Restart(); }).Wait(TimeSpan.FromSeconds(10)),
+            "Dealing one word more than the list holds never ended.");
     }
 
     [Fact]

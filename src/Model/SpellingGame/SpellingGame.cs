@@ -67,8 +67,9 @@ namespace Model.SpellingGame
 			// Range on ints excludes the upper bound, so the index is always 0..Count-1.
 			int randomIndex = UnityEngine.Random.Range(0, words.Count);
 			Word = words[randomIndex];
-			// Draws again until it finds an unused word. This needs at least one word not yet in
-			// PreviousWords, or the loop never ends.
+			// Draws again until it finds an unused word; once every word has been used, they are all
+			// free again.
+			if (words.All(PreviousWords.Contains)) { PreviousWords.Clear(); }
 			while (PreviousWords.Contains(Word))
 			{
 				randomIndex = UnityEngine.Random.Range(0, words.Count);
