@@ -442,6 +442,11 @@ public class RuleTests : PlayerTest
         Assert.Equal(1, gameEnds);
         Assert.Equal(3, sessionEnds.Count);
         Assert.True(timer.IsGameTimeRunOut);
+
+        // Started again, it counts a new game.
+        timer.Start();
+        timer.TickTime();
+        Assert.Equal(ticksAtEnd + 1, ticks);
     }
 
     private static StarRule Rule(LevelType level, int stars, int minimum)

@@ -71,6 +71,7 @@ namespace Model
         {
             CurrentGameTime = MaximumGameTime;
             CurrentSessionTime = MaximumSessionTime;
+            IsGameTimeRunOut = false;
             IsTicking = true;
         }
 
