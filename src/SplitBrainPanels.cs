@@ -621,7 +621,7 @@ public class SplitBrainPanels : MonoBehaviour, IGameView, IGameTime
 		for (int i = nextLetterPosition; i < 8; i++) {
 			if (i < word.Count ()) {
 				SpellTestPanel.AnswerLetters [i].text = CurrentSpellTestGame.Word [i].ToString ();
-				SpellTestPanel.AnswerLetters [i].color = Color.white;
+				SpellTestPanel.AnswerLetters [i].color = blankSpaceColor;
 			} else {
 				SpellTestPanel.AnswerLetters [i].text = ".";
 				SpellTestPanel.AnswerLetters [i].color = new Color (0, 0, 0, 0);

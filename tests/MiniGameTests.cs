@@ -358,6 +358,21 @@ public class MiniGameTests : PlayerTest
         Assert.All(Enumerable.Range(1, 6), i => Assert.Equal("life", Find<Image>("Life" + i).sprite.name));
         Assert.True(Engine.Find("LeftPanel").activeInHierarchy && Engine.Find("RightPanel").activeInHierarchy);
 
+        // A wrong letter in a spelling round shows the rest of the word in red, and costs a life.
+        SplitBrainPanels left = Find<SplitBrainPanels>("LeftPanel");
+        while (left.CurrentGameType != GameType.SpellTest)
+        {
+            left.RestartGame();
+        }
+        string word = left.CurrentSpellTestGame.Word;
+        Engine.Click(Find<Button>("LeftLetter" + Enumerable.Range(1, 8).First(p => Find<Text>("LeftJumbled" + p).text != word.Substring(0, 1))));
+        Assert.All(Enumerable.Range(0, word.Length), i =>
+        {
+            Assert.Equal(word.Substring(i, 1), Find<Text>("LeftAnswer" + (i + 1)).text);
+            Assert.Equal(Red, Find<Text>("LeftAnswer" + (i + 1)).color);
+        });
+        Player.Wait(Player.SettleSeconds);
+
         AnswerSplitPanelRightly("Left");
         Assert.Equal("5", ScoreShown());
         AnswerSplitPanelRightly("Right");
@@ -366,7 +381,7 @@ public class MiniGameTests : PlayerTest
         // Each panel's 10-second puzzle times out once: a life lost on each side.
         Player.Wait(10.5f);
         Assert.Equal("10", ScoreShown());
-        Assert.Equal(new[] { "life", "life", "life", "life", "life lost", "life lost" },
+        Assert.Equal(new[] { "life", "life", "life", "life lost", "life lost", "life lost" },
             Enumerable.Range(1, 6).Select(i => Find<Image>("Life" + i).sprite.name));
 
         Player.Wait(40);
