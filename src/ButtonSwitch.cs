@@ -21,13 +21,13 @@ public class ButtonSwitch : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		renderer.material = ImageSeq[ImageStep];
-
-		// The step goes back to 0 once it passes half the array length.
-		if (ImageStep > (ImageSeq.Length / 2))
+		// The step goes back to 0 once it passes the last material.
+		if (ImageStep >= ImageSeq.Length)
 		{
 			ImageStep = 0;
 			Debug.Log("ButtonSwitch -> ImageStep: zero-ed");
 		}
+
+		renderer.material = ImageSeq[ImageStep];
 	}
 }

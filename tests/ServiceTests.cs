@@ -264,6 +264,8 @@ public class ServiceTests : PlayerTest
         Player.Tap("ButtonSwitch");
         Assert.Equal("switch 2", switcher.material.name);
         Player.Tap("ButtonSwitch");
+        Assert.Equal("switch 3", switcher.material.name);
+        Player.Tap("ButtonSwitch");
         Assert.Equal("switch 1", switcher.material.name);
 
         Transform scaled = Engine.Find("GUIAspectRatio").transform;
