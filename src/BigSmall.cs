@@ -210,6 +210,7 @@ public class BigSmall : MonoBehaviour, IGameView, IGameTime
 
 	public void OnSessionTimeRunOut(object sender, TimeElapsedEventArgs e)
 	{
+		if (Disabled) { return; }
 		ProcessWrongAnswer();				
 		RestartGame();
 	}

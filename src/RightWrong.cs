@@ -250,7 +250,9 @@ public class RightWrong : MonoBehaviour, IGameView, IGameTime
     public void OnSessionTimeRunOut(object sender, TimeElapsedEventArgs e)
     {
         // A timeout counts as a wrong answer and loads the next problem at once, without the
-        // feedback pause.
+        // feedback pause; during an answer's pause it is ignored.
+        if (this.Disabled)
+            return;
         ProcessWrongAnswer();
         RestartGame();
     }

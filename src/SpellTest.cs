@@ -336,7 +336,11 @@ public class SpellTest : MonoBehaviour, IGameView, IGameTime
     public void OnSessionTimeRunOut(object sender, TimeElapsedEventArgs e)
     {
         // Running out of time on one word counts as a wrong answer and moves on at once, with no
-        // pause.
+        // pause; during an answer's pause it is ignored.
+        if (Disabled)
+        {
+            return;
+        }
         ProcessWrongAnswer();
         RestartGame();
     }

@@ -250,7 +250,12 @@ public class Stroop : MonoBehaviour, IGameView, IGameTime
 
     public void OnSessionTimeRunOut(object sender, TimeElapsedEventArgs e)
     {
-        // A timed-out question counts as wrong and the next one starts straight away.
+        // A timed-out question counts as wrong and the next one starts straight away; during an
+        // answer's pause it is ignored.
+        if (Disabled)
+        {
+            return;
+        }
         ProcessWrongAnswer();
         RestartGame();
     }

@@ -87,6 +87,16 @@ public class MiniGameTests : PlayerTest
         Assert.Equal(shown, LevelOf(game, LevelType.Level1).Scores.Single().Value);
     }
 
+    /// <summary>
+    /// Answers with under half a second of the question's time left, so that the time runs out
+    /// during the half-second pause that shows the answer.
+    /// </summary>
+    private static void AnswerInTheLastHalfSecond(GameTimer timer, string button)
+    {
+        Player.Wait(timer.CurrentSessionTime - 0.4f);
+        Player.Click(button);
+    }
+
     // ---- Reading the puzzles -------------------------------------------------------------
 
     internal static string StroopChoice(StroopGame question, bool right)
@@ -214,9 +224,10 @@ public class MiniGameTests : PlayerTest
         Assert.Equal("0", ScoreShown());
         Player.Wait(GameState.MAX_SESSION_TIME_IN_SECONDS);
         Assert.Equal("-5", ScoreShown());
+        AnswerInTheLastHalfSecond(Find<Stroop>("Stroop").Timer, StroopChoice(Find<Stroop>("Stroop").Context, true));
+        Assert.Equal("0", ScoreShown());
 
-        // 0.6 s to enter, 1.2 s of answers and 8 s waited so far.
-        AssertTimeRunsOutAndTheScoreIsSaved(GameType.StroopTest, GameState.MAX_GAME_TIME_IN_SECONDS - 9.8f);
+        AssertTimeRunsOutAndTheScoreIsSaved(GameType.StroopTest, Find<Stroop>("Stroop").Timer.CurrentGameTime);
     }
 
     [Fact]
@@ -331,6 +342,8 @@ public class MiniGameTests : PlayerTest
         Assert.Equal("5", ScoreShown());
         Player.Click(FormulaShownHolds() ? "WrongButton" : "RightButton");
         Assert.Equal("0", ScoreShown());
+        AnswerInTheLastHalfSecond(Find<RightWrong>("RightWrong").Timer, FormulaShownHolds() ? "RightButton" : "WrongButton");
+        Assert.Equal("5", ScoreShown());
     }
 
     // ---- Job 9: bigger or smaller --------------------------------------------------------
