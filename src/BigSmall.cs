@@ -31,7 +31,8 @@ public class BigSmall : MonoBehaviour, IGameView, IGameTime
 	void Start()
 	{
 		InitGame();
-		StartGame();
+		// Context stays null when InitGame has sent the player to another scene.
+		if (Context != null) { StartGame(); }
 	}
 
 	#region Interface Methods
@@ -75,6 +76,7 @@ public class BigSmall : MonoBehaviour, IGameView, IGameTime
 		
 	void Update()
 	{		
+		if (Context == null) { return; }
         Context.Timer.TickTime();
 		if (Disabled) { return; }		
 		GameState.CheckAndProcessBackButtonExit();

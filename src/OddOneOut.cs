@@ -77,7 +77,8 @@ public class OddOneOut : MonoBehaviour, IGameView, IGameTime
 	void Start()
 	{
 		InitGame();
-		StartGame();
+		// Context stays null when InitGame has sent the player to another scene.
+		if (Context != null) { StartGame(); }
 	}
 
 	public void AnswerChoiceSelected(int answerIndex)
@@ -97,6 +98,7 @@ public class OddOneOut : MonoBehaviour, IGameView, IGameTime
 	// Update is called once per frame
 	void Update()
 	{
+		if (Context == null) { return; }
 		// The timer keeps ticking while input is disabled, so both clocks run during the answer
 		// feedback.
 		Timer.TickTime();
@@ -114,9 +116,11 @@ public class OddOneOut : MonoBehaviour, IGameView, IGameTime
 		
 		if (GameState==null || GameState.CurrentGame==null){
 			Application.LoadLevel("FirstRun");
+			return;
 		}
 		else if (GameState.CurrentLevel==null){
 			Application.LoadLevel("MainMenus");
+			return;
 		}
 		if(GameState.IsMusicPreference){
 			audio.Play(); 

@@ -48,7 +48,9 @@ public class RightWrong : MonoBehaviour, IGameView, IGameTime
 	private void Start()
 	{
 		InitGame();
-		StartGame();
+		// Context stays null when InitGame has sent the player to another scene.
+		if (this.Context != null)
+			StartGame();
 	}
 
     public void BackButtonPressed()

@@ -125,6 +125,10 @@ public class SplitBrain : MonoBehaviour
 
     void Update()
     {
+        if (GameState == null)
+        {
+            return;
+        }
         GameState.CheckAndProcessBackButtonExit();
     }
 		

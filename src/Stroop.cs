@@ -32,7 +32,11 @@ public class Stroop : MonoBehaviour, IGameView, IGameTime
     void Start()
     {		
         InitGame();
-        StartGame();
+        // Context stays null when InitGame has sent the player to another scene.
+        if (Context != null)
+        {
+            StartGame();
+        }
     }
 		
     public void BackButtonPressed()

@@ -344,6 +344,12 @@ public class MiniGameTests : PlayerTest
         Assert.Equal("0", ScoreShown());
         AnswerInTheLastHalfSecond(Find<RightWrong>("RightWrong").Timer, FormulaShownHolds() ? "RightButton" : "WrongButton");
         Assert.Equal("5", ScoreShown());
+
+        // Opened with no level chosen, the game goes back to the level menu.
+        Player.Back();
+        Application.LoadLevel("RightWrong");
+        Player.Wait(0.1f);
+        Assert.Equal("MainMenus", Scene);
     }
 
     // ---- Job 9: bigger or smaller --------------------------------------------------------
