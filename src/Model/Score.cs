@@ -13,8 +13,7 @@ namespace Model
  
 		public override string ToString ()
 		{
-            // The date appears twice in the text.
-            return string.Format("{0} ({1} {2})", Value, Achieved.ToLongDateString(), Achieved.ToLongDateString());
+            return string.Format("{0} ({1} {2})", Value, Achieved.ToLongDateString(), Achieved.ToLongTimeString());
 		}
 
         public bool Equals(Score score)
@@ -35,8 +34,8 @@ namespace Model
 
         public override int GetHashCode()
         {
-            // Hashes on Achieved while Equals uses Value, so equal scores can hash differently.
-            return (int)Achieved.Ticks;
+            // Hashes on Value, as Equals compares it.
+            return Value.GetHashCode();
         }
 	}
 }

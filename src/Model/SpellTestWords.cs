@@ -47,6 +47,7 @@ namespace Model
 			catch (Exception)
 			{
 				Debug.Log ("Failed to load words");
+				rules = null;
 			}
 			
 			return rules;

@@ -41,7 +41,7 @@ namespace Model.OutsideScene
         public void HideLock()
         {
             // Returns early when the lock is already hidden.
-            if (!Lock.gameObject.activeInHierarchy)
+            if (!Lock.gameObject.activeSelf)
                 return;
 
             Lock.gameObject.SetActive(false);
